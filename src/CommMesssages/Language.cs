@@ -1,0 +1,8 @@
+namespace CommMesssages
+{
+    public class Language
+    {
+        public string Code { get; set; }
+        public string Name { get; set; }
+    }
+}
