@@ -105,7 +105,7 @@ namespace Microsoft.Phone.Tasks
 
         public void Show()
         {
-            StandInPhone.Write("Messaging: SMS to " + To + "\n  " + Body);
+            StandInPhone.Write("Messaging: SMS\n  To: " + To + "\n  Body: " + Body);
         }
     }
 
@@ -119,7 +119,7 @@ namespace Microsoft.Phone.Tasks
 
         public void Show()
         {
-            StandInPhone.Write("Email: to " + To + ", subject " + Subject + "\n  " + Body);
+            StandInPhone.Write("Email\n  To: " + To + "\n  Subject: " + Subject + "\n  Body: " + Body);
         }
     }
 }

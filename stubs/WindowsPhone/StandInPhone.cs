@@ -37,6 +37,9 @@ namespace WindowsPhoneStandIn
             input = typed;
             output = screen;
             closed = false;
+            while (queue.TryTake(out Action _))
+            {
+            }
             app = createApp();
             XElement task = XamlLoader.Read(app.GetType().Assembly, "WMAppManifest.xml").Descendants().First(e => e.Name.LocalName == "DefaultTask");
             Frame.Navigate(new Uri("/" + (string)task.Attribute("NavigationPage"), UriKind.Relative));
@@ -162,7 +165,7 @@ namespace WindowsPhoneStandIn
                     Write(element.Name + " [list]:");
                     for (int i = 0; i < list.Items.Count; i++)
                     {
-                        Write("  " + i + ": " + list.Show(list.Items[i]));
+                        Write("  " + i + ": " + list.Show(list.Items[i]) + (i == list.SelectedIndex ? " (selected)" : ""));
                     }
                 }
             }
