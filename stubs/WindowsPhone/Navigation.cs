@@ -37,16 +37,10 @@ namespace System.Windows.Navigation
 
     public class NavigationEventArgs : EventArgs
     {
-        public Uri Uri { get; set; }
-
-        public object Content { get; set; }
     }
 
     public class NavigationFailedEventArgs : EventArgs
     {
-        public Uri Uri { get; set; }
-
-        public bool Handled { get; set; }
     }
 
     public class NavigatingCancelEventArgs : EventArgs
@@ -68,9 +62,7 @@ namespace Microsoft.Phone.Controls
 {
     public enum SupportedPageOrientation
     {
-        Portrait = 1,
-        Landscape = 2,
-        PortraitOrLandscape = 3
+        Portrait = 1
     }
 
     public class PhoneApplicationPage : FrameworkElement
@@ -141,7 +133,7 @@ namespace Microsoft.Phone.Controls
             var page = (PhoneApplicationPage)XamlLoader.Create(parts[0]);
             if (page == null)
             {
-                NavigationFailed?.Invoke(this, new NavigationFailedEventArgs { Uri = source });
+                NavigationFailed?.Invoke(this, new NavigationFailedEventArgs());
                 return;
             }
             page.uri = source;
@@ -161,7 +153,7 @@ namespace Microsoft.Phone.Controls
         private void Show(PhoneApplicationPage page)
         {
             Content = page;
-            Navigated?.Invoke(this, new NavigationEventArgs { Uri = page.uri, Content = page });
+            Navigated?.Invoke(this, new NavigationEventArgs());
             page.OnLoaded();
         }
     }

@@ -98,7 +98,7 @@ namespace WindowsPhoneStandIn
             }
             catch (Exception e)
             {
-                if (!app.OnUnhandledException(e))
+                if (!app.OnUnhandledException())
                 {
                     Write("The app closed: " + e.Message);
                     closed = true;

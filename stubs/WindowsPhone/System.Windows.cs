@@ -29,9 +29,9 @@ namespace System.Windows
             XamlLoader.Load(component, resourceLocator);
         }
 
-        internal bool OnUnhandledException(Exception exception)
+        internal bool OnUnhandledException()
         {
-            var args = new ApplicationUnhandledExceptionEventArgs { ExceptionObject = exception };
+            var args = new ApplicationUnhandledExceptionEventArgs();
             UnhandledException?.Invoke(this, args);
             return args.Handled;
         }
@@ -39,8 +39,6 @@ namespace System.Windows
 
     public class ApplicationUnhandledExceptionEventArgs : EventArgs
     {
-        public Exception ExceptionObject { get; set; }
-
         public bool Handled { get; set; }
     }
 
