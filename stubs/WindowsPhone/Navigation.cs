@@ -29,12 +29,6 @@ namespace System.Windows.Navigation
         public IDictionary<string, string> QueryString { get; } = new Dictionary<string, string>();
     }
 
-    public enum NavigationMode
-    {
-        New,
-        Back
-    }
-
     public class NavigationEventArgs : EventArgs
     {
     }
@@ -46,8 +40,6 @@ namespace System.Windows.Navigation
     public class NavigatingCancelEventArgs : EventArgs
     {
         public Uri Uri { get; set; }
-
-        public NavigationMode NavigationMode { get; set; }
 
         public bool Cancel { get; set; }
     }
@@ -123,7 +115,7 @@ namespace Microsoft.Phone.Controls
 
         private void NavigateNow(Uri source)
         {
-            var navigating = new NavigatingCancelEventArgs { Uri = source, NavigationMode = NavigationMode.New };
+            var navigating = new NavigatingCancelEventArgs { Uri = source };
             Navigating?.Invoke(this, navigating);
             if (navigating.Cancel)
             {

@@ -21,7 +21,7 @@ namespace WindowsPhoneRecipes
 
         private void Frame_Navigating(object sender, NavigatingCancelEventArgs e)
         {
-            if (e.NavigationMode != NavigationMode.New || !frame.BackStack.Any(entry => entry.Source.OriginalString == e.Uri.OriginalString))
+            if (!frame.BackStack.Any(entry => entry.Source.OriginalString == e.Uri.OriginalString))
             {
                 return;
             }
