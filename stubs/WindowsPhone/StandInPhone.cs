@@ -185,9 +185,11 @@ namespace WindowsPhoneStandIn
                 Interlocked.Increment(ref pending);
             }
 
+            // .NET posts the completion before it says the operation is done: wake the loop to see it.
             public override void OperationCompleted()
             {
                 Interlocked.Decrement(ref pending);
+                queue.Add(() => { });
             }
         }
     }

@@ -45,7 +45,7 @@ namespace CommMesssages.Tests
         [Fact]
         public void SecondBox_SendsItsTextToTheChosenContacts_NotAnEmptyOne()
         {
-            string screen = Open("tap btnSMS2", "type txtMsgSMS2 See you", "tap btnSelect", "555", "tap btnSMS2");
+            string screen = Open("tap btnSMS2", "type txtMsgSMS2 See you", "tap btnSelect", "", "tap btnSelect", "555", "tap btnSMS2");
 
             Assert.Contains("MessageBox: Please enter some text before sending.", screen);
             Assert.Contains("Messaging: SMS\n  To: 555;\n  Body: See you\n", screen);

@@ -62,7 +62,7 @@ namespace CommMesssages.Tests
             Run(CreateTwo);
 
             string screen = Run("tap btnReplySMS", "tap btnGetMsg", "select listBox1 1", "tap btn30",
-                "tap btnSelectCtc", "555-1234", "tap btnSelectCtc", "555-9876", "tap btnSMS", "type txtMsg", "tap btnSMS");
+                "tap btnSelectCtc", "555-1234", "tap btnSelectCtc", "", "tap btnSelectCtc", "555-9876", "tap btnSMS", "type txtMsg", "tap btnSMS");
             Assert.Contains("== /QSMSPreSetMsg.xaml?fn=Late\ntxtMsg [box, font 25.333]: Running late\n", screen);
             Assert.Contains("txtMsg [box, font 30]: Running late\n", screen);
             Assert.Contains("txtFontSize: 30\n", screen);

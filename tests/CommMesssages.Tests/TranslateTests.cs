@@ -55,9 +55,9 @@ namespace CommMesssages.Tests
         }
 
         [Fact]
-        public void SendSms_ToTypedAndChosenNumbers_NotWithoutANumberOrText()
+        public void SendSms_ToTypedAndChosenNumbers_NotWithoutANumberOrText_NorACancelledChoice()
         {
-            string screen = Translated("tap btnSMSNow", "type txtContactList 555;", "tap btnSelectCtc", "777", "tap btnSMSNow", "type txtMsg", "tap btnSMSNow");
+            string screen = Translated("tap btnSelectCtc", "", "tap btnSMSNow", "type txtContactList 555;", "tap btnSelectCtc", "777", "tap btnSMSNow", "type txtMsg", "tap btnSMSNow");
 
             Assert.Contains("MessageBox: Please select or enter contact's Mobile Number first.", screen);
             Assert.Contains("Messaging: SMS\n  To: 555;777;\n  Body: [fr] Hello & bye\n", screen);

@@ -112,7 +112,10 @@ namespace CommMesssages
 
         public void PhoneCtc_Complete(object sender, PhoneNumberResult e)
         {
-            txtContacts.Text += e.PhoneNumber +";";
+            if (e.TaskResult == TaskResult.OK)
+            {
+                txtContacts.Text += e.PhoneNumber +";";
+            }
 
         }
 

@@ -166,7 +166,10 @@ namespace CommMesssages
         {
             try
             {
-                txtContacts.Text += e.PhoneNumber + ";";
+                if (e.TaskResult == TaskResult.OK)
+                {
+                    txtContacts.Text += e.PhoneNumber + ";";
+                }
             }
             catch (Exception)
             {

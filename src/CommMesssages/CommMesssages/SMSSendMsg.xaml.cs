@@ -62,7 +62,10 @@ namespace CommMesssages
         {
             try
             {
-                txtContactList.Text += e.PhoneNumber + ";";
+                if (e.TaskResult == TaskResult.OK)
+                {
+                    txtContactList.Text += e.PhoneNumber + ";";
+                }
             }
             catch (Exception)
             {
